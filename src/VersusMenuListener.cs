@@ -25,10 +25,9 @@ public class VersusMenuListener : MonoBehaviour {
 		if (UFE.gameMode == GameMode.KnockoutMode) {
 			int Player = UFEBridgeScript.instance.enemyIndex;
 			Debug.Log ("////............"+Player);
-			// KnockoutPairs rows are 1-based. The enemy2Index lookup must stay after this line
-			// because it reads the enemyIndex just written, not the incoming value.
+			// KnockoutPairs rows are 1-based.
 			UFEBridgeScript.instance.enemyIndex = GameConstants.KnouckoutPairs [Player -1 , 0];
-			UFEBridgeScript.instance.enemy2Index = GameConstants.KnouckoutPairs [UFEBridgeScript.instance.enemyIndex -1 , 1];
+			UFEBridgeScript.instance.enemy2Index = GameConstants.KnouckoutPairs [Player -1 , 1];
 			Debug.Log ("..............."+UFEBridgeScript.instance.enemyIndex + UFEBridgeScript.instance.enemyIndex + UFEBridgeScript.instance.enemy2Index + ".....");
 		} else if (UFE.gameMode == GameMode.MapMode) {
 			if (PlayerPrefsMapProgressManager.Episode == 2 ) {
