@@ -1,5 +1,5 @@
 // Plays Unity's part: loads the scene, sets what the earlier screens would leave, opens the versus
-// screen and presses the buttons named after the game mode: dotnet run -- MODE BUTTON...
+// screen in the given game mode and presses the buttons named after it: dotnet run -- MODE BUTTON...
 using System;
 using UnityEngine;
 using Assets.Plugins.SmartLevelsMap.Scripts;
