@@ -169,7 +169,7 @@ public class WarmUpPlayersMenuListener : MonoBehaviour {
 	}
 
 	public void StartGame(){
-		if (AdConstants.shouldBannerShowInMatch == 1) {
+		if (AdConstants.shouldBannerShowInMatch == 1 && GameObject.FindGameObjectWithTag ("UI") != null) {
 			GameObject.FindGameObjectWithTag ("UI").GetComponent<AdController>().HideBannerAd();
 		}
 		GameObject AdControllerObj = GameObject.FindGameObjectWithTag ("UI");

@@ -166,7 +166,9 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void StoryModeWarmUpEndsAtTheStoryScreen () {
+	public void StoryModeWarmUpEndsAtTheStoryScreenEvenWithoutTheAdObject () {
+		AdConstants.shouldBannerShowInMatch = 1;
+		Object.Destroy (Tagged ("UI"));
 		Open (GameMode.StoryMode).nextMatchButtonClicked ();
 		Play (30);
 		Assert.Equal ("StoryModeOpeningScreen", UFE.openScreen);
