@@ -67,9 +67,8 @@ public class VersusMenuListener : MonoBehaviour {
 		UFEBridgeScript.instance.InstantiateEnemy(); 
 		player2Name.text = UFEBridgeScript.instance.enemyName;
 		int currentIndex1 = GameConstants.getCurrentPlayer2() - 12;
-		int currentIndex = GameConstants.getCurrentPlayer() - 12;
 		
-		GameObject myPLayer = (GameObject)Instantiate (Resources.Load ("Players/" + currentIndex1)) as GameObject;
+		GameObject myPLayer = (GameObject)Instantiate (Resources.Load ("Players/" + currentIndex1));
 		myPLayer.transform.localRotation = Quaternion.Euler (0, 130, 0);
 		myPLayer.transform.localScale = new Vector3 (2.5f, 2.5f, 2.5f);
 		// The tags Player3 and Player4 are how backButtonClicked and the warm-up screen find these
@@ -81,7 +80,7 @@ public class VersusMenuListener : MonoBehaviour {
 		myPLayer.transform.localPosition = new Vector3(-3.08f,3.39f,0.26f);
 		iTween.MoveTo (myPLayer, iTween.Hash ("x", -3.08f, "time", 1f));
 		anim.Play("Idle");
-		GameObject EnemyPLayer = (GameObject)Instantiate (Resources.Load ("Players/" + UFEBridgeScript.instance.enemy2Index)) as GameObject;
+		GameObject EnemyPLayer = (GameObject)Instantiate (Resources.Load ("Players/" + UFEBridgeScript.instance.enemy2Index));
 		EnemyPLayer.transform.localRotation = Quaternion.Euler (0, -140, 0);
 		EnemyPLayer.transform.localScale = new Vector3 (2.5f, 2.5f, 2.5f);
 		EnemyPLayer.tag = "Player4";
@@ -158,10 +157,9 @@ public class VersusMenuListener : MonoBehaviour {
 	}
 
 	public void nextMatchButtonClicked(){
-		GameObject menu;
 		// The preview models are left in place because the warm-up screen looks them up by tag in
 		// its Awake.
-		menu = (GameObject)Instantiate (Resources.Load ("SubMenus/WarmUpPlayersMenu")) as GameObject;
+		Instantiate (Resources.Load ("SubMenus/WarmUpPlayersMenu"));
 		Destroy(transform.root.gameObject);
 	}
 	public void changeEnemyIndexUp()
@@ -194,7 +192,7 @@ public class VersusMenuListener : MonoBehaviour {
 				ownhealth.value = myInfo.lifePoints / 5000;
 
 			} else {
-				Instantiate ((GameObject ) Resources.Load ("SubMenus/CoinsAlertDialog"));
+				Instantiate (Resources.Load ("SubMenus/CoinsAlertDialog"));
 				// requiredCoins is the shortfall; with 30 coins held it is 20.
 				CoinsAlertDialog.requiredCoins = 50 - GameConstants.getCoins();
 			}
@@ -211,7 +209,7 @@ public class VersusMenuListener : MonoBehaviour {
 				GameObject.FindGameObjectWithTag ("Header").GetComponent<HeaderMenuListener> ().updateCoins ();
 				ownGauge.value = myInfo.maxGaugePoints / 2000;
 			} else {
-				Instantiate ((GameObject) Resources.Load ("SubMenus/CoinsAlertDialog"));	
+				Instantiate (Resources.Load ("SubMenus/CoinsAlertDialog"));	
 				CoinsAlertDialog.requiredCoins = 100 - GameConstants.getCoins();
 			}
 		}
