@@ -79,7 +79,7 @@ public class WarmUpPlayersMenuListener : MonoBehaviour {
 				
 		Transform Head = SearchHierarchyForBone(player1.transform, "mixamorig:HeadTop_End");
 		if (Head != null) {
-			mainCamera.GetComponent<CutSceneCamera> ().target = Head.transform;
+			mainCamera.GetComponent<CutSceneCamera> ().target = Head;
 			// The bone is renamed after use, so a later search for this name no longer matches it.
 			Head.name = "used";
 
@@ -127,7 +127,7 @@ public class WarmUpPlayersMenuListener : MonoBehaviour {
 
 		Transform head2 = SearchHierarchyForBone(player2.transform, "mixamorig:HeadTop_End");
 		if (head2 != null) {
-			mainCamera.GetComponent<CutSceneCamera> ().target = head2.transform;
+			mainCamera.GetComponent<CutSceneCamera> ().target = head2;
 			
 		} else {
 			Debug.Log(" bones not found. ");
