@@ -23,11 +23,11 @@ public class VersusMenuListener : MonoBehaviour {
 		UFEBridgeScript.instance.setCameraToInitialPosition();
 		UFEBridgeScript.state = UFEBridgeScript.MenuState.VERSUS_MENU;
 		if (UFE.gameMode == GameMode.KnockoutMode) {
-			int Player = UFEBridgeScript.instance.enemyIndex;
-			Debug.Log ("////............"+Player);
+			int slot = UFEBridgeScript.instance.enemyIndex;
+			Debug.Log ("////............"+slot);
 			// KnockoutPairs rows are 1-based.
-			UFEBridgeScript.instance.enemyIndex = GameConstants.KnouckoutPairs [Player -1 , 0];
-			UFEBridgeScript.instance.enemy2Index = GameConstants.KnouckoutPairs [Player -1 , 1];
+			UFEBridgeScript.instance.enemyIndex = GameConstants.KnouckoutPairs [slot -1 , 0];
+			UFEBridgeScript.instance.enemy2Index = GameConstants.KnouckoutPairs [slot -1 , 1];
 			Debug.Log ("..............."+UFEBridgeScript.instance.enemyIndex + UFEBridgeScript.instance.enemyIndex + UFEBridgeScript.instance.enemy2Index + ".....");
 		} else if (UFE.gameMode == GameMode.MapMode) {
 			if (PlayerPrefsMapProgressManager.Episode == 2 ) {
